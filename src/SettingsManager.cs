@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SettingsManager : MonoBehaviour
+{
+    public GameObject DateTimeSubScreen;
+}
