@@ -53,9 +53,9 @@ public class CalculationManager : MonoBehaviour
             a = an(IF_Seite_b);
             Ll = an(IF_Seite_a);
             Lr = an(IF_Seite_c);
-            άl = an(IF_alpha);
-            άr = an(IF_beta);
-            ά = an(IF_gamma);
+            άl = an(IF_gamma);
+            άr = an(IF_alpha);
+            ά = an(IF_beta);
             Debug.Log("b");
         }
         else if(toggl_c.isOn)

@@ -19,6 +19,7 @@ public class CalculatorTests : SceneTest
     [Theory]
     [InlineData("toggl_c", "IF_Seite_a=3 IF_Seite_b=4", "IF_Seite_c=5 IF_alpha=36.87 IF_beta=53.13 IF_gamma=90 IF_height=2.4 IF_flaeche=6 IF_umfang=12 IF_q=3.2 IF_p=1.8")]
     [InlineData("toggl_a", "IF_Seite_b=3 IF_Seite_c=4", "IF_Seite_a=5 IF_alpha=90 IF_beta=36.87 IF_gamma=53.13")]
+    [InlineData("toggl_b", "IF_Seite_b=5 IF_alpha=36.87", "IF_Seite_a=3 IF_Seite_c=4 IF_alpha=36.87 IF_gamma=53.13")]
     public void SolvesARightTriangleForEachHypotenuseAndClears(string hypotenuse, string given, string expected)
     {
         ((Toggle)Field(hypotenuse)).isOn = true;
