@@ -144,7 +144,7 @@ public class Scene
         return child.transform;
     }
 
-    /// <summary>A child holding a component of type T, in a grey of the light mode.</summary>
+    /// <summary>A child holding a component of type T in the given colour.</summary>
     static T Add<T>(Transform parent, string name, Color color) where T : Component, new()
     {
         T component = Child(parent, name, true).gameObject.AddComponent<T>();
