@@ -57,19 +57,18 @@ public class Scene
         accountManager.mainMenuScreen = mainMenu.gameObject;
         accountManager.txt_subtitle_class = Add<TextMeshProUGUI>(mainMenu, "txt_subtitle_class", dark);
         string[] menu = { "Calendar", "Calculator", "Settings" };
-        List<Button> menuButtons = new List<Button>();
         List<TextMeshProUGUI> menuLabels = new List<TextMeshProUGUI>();
         mainManager.lightModeSprites = new Sprite[menu.Length];
         mainManager.darkModeSprites = new Sprite[menu.Length];
+        mainManager.mainMenuButtonImages = new Image[menu.Length];
         for (int i = 0; i < menu.Length; i++)
         {
             Button button = Add<Button>(mainMenu, "bt_" + menu[i], light);
-            button.gameObject.AddComponent<Image>().sprite = mainManager.lightModeSprites[i] = new Sprite { name = menu[i] + "_light" };
+            mainManager.mainMenuButtonImages[i] = button.gameObject.AddComponent<Image>();
+            mainManager.mainMenuButtonImages[i].sprite = mainManager.lightModeSprites[i] = new Sprite { name = menu[i] + "_light" };
             mainManager.darkModeSprites[i] = new Sprite { name = menu[i] + "_dark" };
-            menuButtons.Add(button);
             menuLabels.Add(Add<TextMeshProUGUI>(button.transform, "Label", dark));
         }
-        mainManager.mainMenuButtonImages = menuButtons.ConvertAll(button => button.image).ToArray();
 
         Transform settings = Child(canvas, "SettingsScreen", false);
         accountManager.settingsScreen = settings.gameObject;
