@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using TMPro;
@@ -17,6 +18,7 @@ public static class Program
     public static void Main()
     {
         Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        SynchronizationContext.SetSynchronizationContext(new ConsoleContext());
         Scene scene = new Scene();
         Run(scene.Start);
         string line;
@@ -36,6 +38,15 @@ public static class Program
             Exception error = e is TargetInvocationException ? e.InnerException : e;
             Console.WriteLine(error.GetType().Name + ": " + error.Message);
         }
+    }
+
+    /// <summary>
+    /// Runs what async methods post on the thread pool; an async void method's error is printed, as
+    /// Unity's context logs it, and does not end the program.
+    /// </summary>
+    class ConsoleContext : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback callback, object state) { ThreadPool.QueueUserWorkItem(_ => Run(() => callback(state))); }
     }
 
     static void Execute(Scene scene, string line)

@@ -91,9 +91,9 @@ public class CalendarManager : MonoBehaviour
         Process.Start("https://calendar.google.com/calendar/u/0/r");
     }
 
-    public void OpenCalendar()
+    public async void OpenCalendar()
     {
-        LoadCalendar();
+        await LoadCalendar();
     }
     public async Task LoadCalendar()
     {
@@ -114,24 +114,25 @@ public class CalendarManager : MonoBehaviour
         counter = 0;
         foreach (Google.Apis.Calendar.v3.Data.Event ev in events.Items)
         {
+            // Start.Date is only set for all-day events; timed events give the day of their
+            // Start.DateTime in the same form.
+            string date = ev.Start.Date ?? ev.Start.DateTime?.ToString("yyyy-MM-dd");
             if(counter == 0)
             {
                 TextMeshProUGUI txtDate = Instantiate(txt_Date, verticalLayout.transform);
-                // Start.Date is only set for all-day events; timed events leave it null, so they
-                // group under a null date heading.
-                txtDate.text = ev.Start.Date;
+                txtDate.text = date;
                 horLay = Instantiate(horizontalLayout, verticalLayout.transform);
-                latestDate = ev.Start.Date;
+                latestDate = date;
             }
             // A new date heading and row start whenever the date changes; this works only because
             // events arrive sorted by start time.
-            if(ev.Start.Date != latestDate)
+            if(date != latestDate)
             {
                 TextMeshProUGUI txtDate = Instantiate(txt_Date, verticalLayout.transform);
-                txtDate.text = ev.Start.Date;
+                txtDate.text = date;
                 horLay = Instantiate(horizontalLayout, verticalLayout.transform);
             }
-            latestDate = ev.Start.Date;
+            latestDate = date;
             Button evElement = Instantiate(eventElement, horLay.transform);
             // ColorId values are Google Calendar colour ids; unlisted ids and events without a
             // colour use colorSpecific.
