@@ -25,13 +25,13 @@ public class CalculationManager : MonoBehaviour
         float a = 0;
         // b and c hold the hypotenuse segments q and p; x is the height, y the area, z the
         // perimeter.
-        float b = an(IF_q);
-        float c = an(IF_p);
+        float b = ReadNumber(IF_q);
+        float c = ReadNumber(IF_p);
         float Ll = 0;
         float Lr = 0;
-        float x = an(IF_height);
-        float y = an(IF_flaeche);
-        float z = an(IF_umfang);
+        float x = ReadNumber(IF_height);
+        float y = ReadNumber(IF_flaeche);
+        float z = ReadNumber(IF_umfang);
         float άl = 0;
         float άr = 0;
         // The right angle defaults to 90, and with no toggle on the side fields stay unknown.
@@ -40,32 +40,32 @@ public class CalculationManager : MonoBehaviour
         // the angles onto άl, άr and ά, so one set of formulas serves all three orientations.
         if (toggl_a.isOn)
         {
-            a = an(IF_Seite_a);
-            Ll = an(IF_Seite_c);
-            Lr = an(IF_Seite_b);
-            άl = an(IF_beta);
-            άr = an(IF_gamma);
-            ά = an(IF_alpha);
+            a = ReadNumber(IF_Seite_a);
+            Ll = ReadNumber(IF_Seite_c);
+            Lr = ReadNumber(IF_Seite_b);
+            άl = ReadNumber(IF_beta);
+            άr = ReadNumber(IF_gamma);
+            ά = ReadNumber(IF_alpha);
             Debug.Log("a");
         }
         else if(toggl_b.isOn)
         {
-            a = an(IF_Seite_b);
-            Ll = an(IF_Seite_a);
-            Lr = an(IF_Seite_c);
-            άl = an(IF_gamma);
-            άr = an(IF_alpha);
-            ά = an(IF_beta);
+            a = ReadNumber(IF_Seite_b);
+            Ll = ReadNumber(IF_Seite_a);
+            Lr = ReadNumber(IF_Seite_c);
+            άl = ReadNumber(IF_gamma);
+            άr = ReadNumber(IF_alpha);
+            ά = ReadNumber(IF_beta);
             Debug.Log("b");
         }
         else if(toggl_c.isOn)
         {
-            a = an(IF_Seite_c);
-            Ll = an(IF_Seite_b);
-            Lr = an(IF_Seite_a);
-            άl = an(IF_alpha);
-            άr = an(IF_beta);
-            ά = an(IF_gamma);
+            a = ReadNumber(IF_Seite_c);
+            Ll = ReadNumber(IF_Seite_b);
+            Lr = ReadNumber(IF_Seite_a);
+            άl = ReadNumber(IF_alpha);
+            άr = ReadNumber(IF_beta);
+            ά = ReadNumber(IF_gamma);
             Debug.Log("c");
         }
         
@@ -305,7 +305,7 @@ public class CalculationManager : MonoBehaviour
     /// An empty field counts as unknown (0); any other text goes through float.Parse with the
     /// current culture and throws on text it cannot read.
     /// </summary>
-    internal static float an(TMP_InputField IF)
+    internal static float ReadNumber(TMP_InputField IF)
     {
         if (IF.text.Length == 0)
             return 0f;
