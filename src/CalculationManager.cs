@@ -281,25 +281,25 @@ public class CalculationManager : MonoBehaviour
     {
         return Mathf.Sin(angle * Mathf.Deg2Rad);
     }
-    internal static float Asin(float angle)
+    internal static float Asin(float ratio)
     {
-        return Mathf.Asin(angle) * Mathf.Rad2Deg;
+        return Mathf.Asin(ratio) * Mathf.Rad2Deg;
     }
     internal static float Cos(float angle)
     {
         return Mathf.Cos(angle * Mathf.Deg2Rad);
     }
-    internal static float Acos(float angle)
+    internal static float Acos(float ratio)
     {
-        return Mathf.Acos(angle) * Mathf.Rad2Deg;
+        return Mathf.Acos(ratio) * Mathf.Rad2Deg;
     }
     internal static float Tan(float angle)
     {
         return Mathf.Tan(angle * Mathf.Deg2Rad);
     }
-    internal static float Atan(float angle)
+    internal static float Atan(float ratio)
     {
-        return Mathf.Atan(angle) * Mathf.Rad2Deg;
+        return Mathf.Atan(ratio) * Mathf.Rad2Deg;
     }
     /// <summary>
     /// An empty field counts as unknown (0); any other text goes through float.Parse with the
