@@ -23,15 +23,13 @@ public class CalculationManager : MonoBehaviour
     public void CalculateRectangulareTriangle()
     {
         float a = 0;
-        // b and c hold the hypotenuse segments q and p; x is the height, y the area, z the
-        // perimeter.
-        float b = ReadNumber(IF_q);
-        float c = ReadNumber(IF_p);
+        float q = ReadNumber(IF_q);
+        float p = ReadNumber(IF_p);
         float Ll = 0;
         float Lr = 0;
-        float x = ReadNumber(IF_height);
-        float y = ReadNumber(IF_flaeche);
-        float z = ReadNumber(IF_umfang);
+        float height = ReadNumber(IF_height);
+        float flaeche = ReadNumber(IF_flaeche);
+        float umfang = ReadNumber(IF_umfang);
         float άl = 0;
         float άr = 0;
         // The right angle defaults to 90, and with no toggle on the side fields stay unknown.
@@ -72,7 +70,7 @@ public class CalculationManager : MonoBehaviour
 
         Debug.Log(Mathf.Sqrt(16));
         int i = 0;
-        while (a == 0 || b == 0 || c == 0 || Ll == 0 || Lr == 0 || x == 0 || y == 0 || z == 0 || άl == 0 || άr == 0 || ά == 0)
+        while (a == 0 || q == 0 || p == 0 || Ll == 0 || Lr == 0 || height == 0 || flaeche == 0 || umfang == 0 || άl == 0 || άr == 0 || ά == 0)
         {
             // Bounds the loop when the inputs never determine every value, for example when only
             // angles are given.
@@ -95,23 +93,23 @@ public class CalculationManager : MonoBehaviour
                     a = Ll / Sin(άr);
                 if (a == 0 && Lr != 0 && άr != 0)
                     a = Lr / Cos(άr);
-                // Area is hypotenuse times height over 2, so a = 2y / x.
-                if (a == 0 && y != 0 && x != 0)
-                    a = (2 * y) / x;
-                if (a == 0 && z != 0 && Ll != 0 && Lr != 0)
-                    a = z - Ll - Lr;
-                // Cathetus theorem: Ll² = a·b, e.g. Ll = 6 and b = 4 give a = 9.
-                if (a == 0 && b != 0 && Ll != 0)
-                    a = (Ll * Ll) / b;
-                if (a == 0 && c != 0 && Lr != 0)
-                    a = (Lr * Lr) / c;
+                // Area is hypotenuse times height over 2, so a = 2 * flaeche / height.
+                if (a == 0 && flaeche != 0 && height != 0)
+                    a = (2 * flaeche) / height;
+                if (a == 0 && umfang != 0 && Ll != 0 && Lr != 0)
+                    a = umfang - Ll - Lr;
+                // Cathetus theorem: Ll² = a·q, e.g. Ll = 6 and q = 4 give a = 9.
+                if (a == 0 && q != 0 && Ll != 0)
+                    a = (Ll * Ll) / q;
+                if (a == 0 && p != 0 && Lr != 0)
+                    a = (Lr * Lr) / p;
 
                 if (Ll == 0 && a != 0 && Lr != 0)
                     Ll = Mathf.Sqrt((a * a) - (Lr * Lr));
-                if (Ll == 0 && y != 0 && Lr != 0)
-                    Ll = (2 * y) / Lr;
-                if (Ll == 0 && b != 0 && x != 0)
-                    Ll = Mathf.Sqrt((b * b) + (x * x));
+                if (Ll == 0 && flaeche != 0 && Lr != 0)
+                    Ll = (2 * flaeche) / Lr;
+                if (Ll == 0 && q != 0 && height != 0)
+                    Ll = Mathf.Sqrt((q * q) + (height * height));
                 if (Ll == 0 && a != 0 && άl != 0)
                     Ll = Cos(άl) * a;
                 if (Ll == 0 && Lr != 0 && άl != 0)
@@ -120,18 +118,18 @@ public class CalculationManager : MonoBehaviour
                     Ll = Sin(άr) * a;
                 if (Ll == 0 && Lr != 0 && άr != 0)
                     Ll = Tan(άr) * Lr;
-                if (Ll == 0 && z != 0 && a != 0 && Lr != 0)
-                    Ll = z - a - Lr;
-                // Same cathetus theorem solved for Ll: a = 9, b = 4 give Ll = 6.
-                if (Ll == 0 && a != 0 && b != 0)
-                    Ll = Mathf.Sqrt(a * b);
+                if (Ll == 0 && umfang != 0 && a != 0 && Lr != 0)
+                    Ll = umfang - a - Lr;
+                // Same cathetus theorem solved for Ll: a = 9, q = 4 give Ll = 6.
+                if (Ll == 0 && a != 0 && q != 0)
+                    Ll = Mathf.Sqrt(a * q);
 
                 if (Lr == 0 && a != 0 && Ll != 0)
                     Lr = Mathf.Sqrt((a * a) - (Ll * Ll));
-                if (Lr == 0 && y != 0 && Ll != 0)
-                    Lr = (2 * y) / Ll;
-                if (Lr == 0 && c != 0 && x != 0)
-                    Lr = Mathf.Sqrt((c * c) + (x * x));
+                if (Lr == 0 && flaeche != 0 && Ll != 0)
+                    Lr = (2 * flaeche) / Ll;
+                if (Lr == 0 && p != 0 && height != 0)
+                    Lr = Mathf.Sqrt((p * p) + (height * height));
                 if (Lr == 0 && a != 0 && άr != 0)
                     Lr = Cos(άr) * a;
                 if (Lr == 0 && Ll != 0 && άr != 0)
@@ -140,47 +138,47 @@ public class CalculationManager : MonoBehaviour
                     Lr = Sin(άl) * a;
                 if (Lr == 0 && Ll != 0 && άl != 0)
                     Lr = Tan(άl) * Ll;
-                if (Lr == 0 && z != 0 && a != 0 && Ll != 0)
-                    Lr = z - a - Ll;
-                if (Lr == 0 && a != 0 && c != 0)
-                    Lr = Mathf.Sqrt(a * c);
+                if (Lr == 0 && umfang != 0 && a != 0 && Ll != 0)
+                    Lr = umfang - a - Ll;
+                if (Lr == 0 && a != 0 && p != 0)
+                    Lr = Mathf.Sqrt(a * p);
 
-                if (y == 0 && a != 0 && x != 0)
-                    y = ((a * x) / 2);
-                if (y == 0 && Ll != 0 && Lr != 0)
-                    y = ((Ll * Lr) / 2);
+                if (flaeche == 0 && a != 0 && height != 0)
+                    flaeche = ((a * height) / 2);
+                if (flaeche == 0 && Ll != 0 && Lr != 0)
+                    flaeche = ((Ll * Lr) / 2);
 
-                if (z == 0 && Ll != 0 && Lr != 0 && a != 0)
-                    z = a + Ll + Lr;
+                if (umfang == 0 && Ll != 0 && Lr != 0 && a != 0)
+                    umfang = a + Ll + Lr;
 
-                if (x == 0 && a != 0 && y != 0)
-                    x = (2 * y) / a;
-                if (x == 0 && Lr != 0 && c != 0)
-                    x = Mathf.Sqrt((Lr * Lr) - (c * c));
-                if (x == 0 && Ll != 0 && b != 0)
-                    x = Mathf.Sqrt((Ll * Ll) - (b * b));
-                // Altitude theorem: x² = q·p, e.g. q = 4 and p = 9 give x = 6.
-                if (x == 0 && b != 0 && c != 0)
-                    x = Mathf.Sqrt(b * c);
+                if (height == 0 && a != 0 && flaeche != 0)
+                    height = (2 * flaeche) / a;
+                if (height == 0 && Lr != 0 && p != 0)
+                    height = Mathf.Sqrt((Lr * Lr) - (p * p));
+                if (height == 0 && Ll != 0 && q != 0)
+                    height = Mathf.Sqrt((Ll * Ll) - (q * q));
+                // Altitude theorem: height² = q·p, e.g. q = 4 and p = 9 give height = 6.
+                if (height == 0 && q != 0 && p != 0)
+                    height = Mathf.Sqrt(q * p);
 
-                if (b == 0 && Ll != 0 && x != 0)
-                    b = Mathf.Sqrt((Ll * Ll) - (x * x));
+                if (q == 0 && Ll != 0 && height != 0)
+                    q = Mathf.Sqrt((Ll * Ll) - (height * height));
                 // The segments q and p together make up the hypotenuse.
-                if (b == 0 && a != 0 && c != 0)
-                    b = a - c;
-                if (b == 0 && x != 0 && c != 0)
-                    b = (x * x) / c;
-                if (b == 0 && Ll != 0 && a != 0)
-                    b = (Ll * Ll) / a;
+                if (q == 0 && a != 0 && p != 0)
+                    q = a - p;
+                if (q == 0 && height != 0 && p != 0)
+                    q = (height * height) / p;
+                if (q == 0 && Ll != 0 && a != 0)
+                    q = (Ll * Ll) / a;
 
-                if (c == 0 && Lr != 0 && x != 0)
-                    c = Mathf.Sqrt((Lr * Lr) - (x * x));
-                if (c == 0 && a != 0 && b != 0)
-                    c = a - b;
-                if (c == 0 && x != 0 && b != 0)
-                    c = (x * x) / b;
-                if (c == 0 && Lr != 0 && a != 0)
-                    c = (Lr * Lr) / a;
+                if (p == 0 && Lr != 0 && height != 0)
+                    p = Mathf.Sqrt((Lr * Lr) - (height * height));
+                if (p == 0 && a != 0 && q != 0)
+                    p = a - q;
+                if (p == 0 && height != 0 && q != 0)
+                    p = (height * height) / q;
+                if (p == 0 && Lr != 0 && a != 0)
+                    p = (Lr * Lr) / a;
 
                 // The two acute angles add up to 90 degrees.
                 if (άl == 0 && άr != 0)
@@ -249,11 +247,11 @@ public class CalculationManager : MonoBehaviour
                 IF_alpha.text = _άl.ToString();
                 IF_beta.text = _άr.ToString();
                 IF_gamma.text = _ά.ToString();
-                IF_flaeche.text = y.ToString();
-                IF_height.text = x.ToString();
-                IF_umfang.text = z.ToString();
-                IF_q.text = b.ToString();
-                IF_p.text = c.ToString();
+                IF_flaeche.text = flaeche.ToString();
+                IF_height.text = height.ToString();
+                IF_umfang.text = umfang.ToString();
+                IF_q.text = q.ToString();
+                IF_p.text = p.ToString();
 
             }
             catch { }
