@@ -83,8 +83,7 @@ public class CalendarManager : MonoBehaviour
         request.OrderBy = EventsResource.ListRequest.OrderByEnum.StartTime;
 
         // List Events.
-        Events events = request.Execute();
-        return events;
+        return request.Execute();
     }
     public void OpenInWeb()
     {
